@@ -8,7 +8,6 @@ using System.IO.IsolatedStorage;
 using System.IO;
 using System.Windows.Resources;
 using Microsoft.Phone.Tasks;
-using Microsoft.Xna.Framework.Media.PhoneExtensions;
 
 namespace Gartenor.Controls  
 {
