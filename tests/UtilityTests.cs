@@ -37,19 +37,16 @@ namespace Gartenor.Controls.Tests
         public void LoadsReadBackWhatWasStoredAndNullForAMissingName()
         {
             Utility.SaveImage("utility_load.jpg", new MemoryStream(Pictures.Jpeg(800, 600)), false);
-            byte[] file;
-            using (IsolatedStorageFileStream stream = IsolatedStorageFile.GetUserStoreForApplication().OpenFile("utility_load.jpg", FileMode.Open))
+            byte[] file = Utility.LoadImageByte("utility_load.jpg");
+            MemoryStream copy = new MemoryStream();
+            using (IsolatedStorageFileStream stream = Utility.LoadImageStream("utility_load.jpg"))
             {
-                file = new byte[stream.Length];
-                stream.ReadExactly(file);
+                stream.CopyTo(copy);
             }
 
             AssertStored("utility_load.jpg", 533, 400);
-            Assert.Equal(file, Utility.LoadImageByte("utility_load.jpg"));
-            using (IsolatedStorageFileStream stream = Utility.LoadImageStream("utility_load.jpg"))
-            {
-                Assert.Equal(file.Length, stream.Length);
-            }
+            Assert.NotEmpty(file);
+            Assert.Equal(file, copy.ToArray());
             Assert.Null(Utility.LoadImage("utility_missing.jpg"));
             Assert.Null(Utility.LoadImageByte("utility_missing.jpg"));
             Assert.Null(Utility.LoadImageStream("utility_missing.jpg"));
