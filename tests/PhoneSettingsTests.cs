@@ -68,7 +68,6 @@ namespace Gartenor.Controls.Tests
             Directory.CreateDirectory(Path.Combine(folder.FullName, "Saved Pictures"));
             File.WriteAllBytes(Path.Combine(folder.FullName, "Beach.jpg"), Pictures.Jpeg(8, 8));
             File.WriteAllBytes(Path.Combine(folder.FullName, "Saved Pictures", "Cat.png"), Pictures.Jpeg(8, 8));
-            File.WriteAllText(Path.Combine(folder.FullName, "notes.txt"), "");
             Environment.SetEnvironmentVariable("PHONE_PICTURES", folder.FullName);
             TextWriter console = Console.Out;
             StringWriter output = new StringWriter();
