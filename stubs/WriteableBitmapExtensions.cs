@@ -1,5 +1,4 @@
 // Stands in for the WriteableBitmapEx library, whose extensions the library calls on the phone.
-using System.Windows.Media.Imaging;
 using SkiaSharp;
 
 namespace System.Windows.Media.Imaging
