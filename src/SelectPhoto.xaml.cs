@@ -63,9 +63,9 @@ namespace Gartenor.Controls
         {
             if (args.TaskResult == TaskResult.OK)
             {
-                // The parts are not zero-padded and the minute is left out. For example, 5 March
-                // at 14:07:09.045 gives "35149_45_ANT.jpg".
-                string fileName = DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString() + DateTime.Now.Second + "_" + DateTime.Now.Millisecond.ToString() + "_ANT.jpg";
+                // Month, day, hour, minute and second, zero-padded, then the milliseconds. For
+                // example, 5 March at 14:07:09.045 gives "0305140709_045_ANT.jpg".
+                string fileName = DateTime.Now.ToString("MMddHHmmss_fff") + "_ANT.jpg";
                 // CameraClicked is read here, before it is reset below, so SaveImage knows whether
                 // the photo came from the camera.
                 pictureImg = Utility.SaveImage(fileName, args.ChosenPhoto, CameraClicked);
