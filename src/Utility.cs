@@ -5,7 +5,6 @@ using System.IO;
 using Microsoft.Phone;
 using System.Windows.Media.Imaging;
 using System.IO.IsolatedStorage;
-using System.IO;
 using System.Windows.Resources;
 using Microsoft.Phone.Tasks;
 
