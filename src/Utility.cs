@@ -235,13 +235,13 @@ namespace Gartenor.Controls
             }
 
             // Thumbnail
-            int widthTumb = Convert.ToInt32(Math.Round(width/5d));
-            int heightTumb = Convert.ToInt32(Math.Round(height/5d));
+            int widthThumb = Convert.ToInt32(Math.Round(width/5d));
+            int heightThumb = Convert.ToInt32(Math.Round(height/5d));
 
-            var thumbImg = wb.Resize(width, height, WriteableBitmapExtensions.Interpolation.Bilinear);
+            var resizedImg = wb.Resize(width, height, WriteableBitmapExtensions.Interpolation.Bilinear);
             // Both sizes are resampled from the full bitmap, so the thumbnail does not inherit the
             // blur of the 400 px copy.
-            var thum = wb.Resize(widthTumb, heightTumb, WriteableBitmapExtensions.Interpolation.Bilinear);
+            var thumbImg = wb.Resize(widthThumb, heightThumb, WriteableBitmapExtensions.Interpolation.Bilinear);
 
 
             // Save Image
@@ -250,20 +250,20 @@ namespace Gartenor.Controls
             // Create the File.
             IsolatedStorageFileStream fileStream = isf.CreateFile(tempJPEG);
                   
-            thumbImg.SaveJpeg(fileStream, width, height, 0, 85);
+            resizedImg.SaveJpeg(fileStream, width, height, 0, 85);
             fileStream.Close();
 
 
             // Create the File TMB
             IsolatedStorageFileStream fileStreamTmb = isf.CreateFile("TMB_" + tempJPEG);          
 
-            thum.SaveJpeg(fileStreamTmb, widthTumb, heightTumb, 0, 85);
+            thumbImg.SaveJpeg(fileStreamTmb, widthThumb, heightThumb, 0, 85);
             fileStreamTmb.Close();
 
 
 
             // Returns the 400 px copy that was saved, not the original-size bitmap.
-            return thumbImg;
+            return resizedImg;
         }
    
     }
