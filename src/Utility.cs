@@ -53,10 +53,10 @@ namespace Gartenor.Controls
             if (fileStream == null)
                 return null;
 
-            var img2 = PictureDecoder.DecodeJpeg(fileStream);
+            var bitmap = PictureDecoder.DecodeJpeg(fileStream);
             fileStream.Close();
 
-            return img2;
+            return bitmap;
         }
         
         public static byte[] LoadImageByte(string tempJPEG)
@@ -101,8 +101,7 @@ namespace Gartenor.Controls
 
         public static byte[] BitmapToStream(BitmapSource bmp)
         {
-            var bmp1 = new WriteableBitmap(bmp);
-            return bmp1.ToByteArray();
+            return new WriteableBitmap(bmp).ToByteArray();
 
         }
         
@@ -223,13 +222,13 @@ namespace Gartenor.Controls
             {
                 // Scales so the shorter side becomes 400 px, up or down, keeping the aspect ratio.
                 // Example: 1600x1200 gives ratio 1.333, so the image is 533x400.
-                ratio = (float)wb.PixelWidth / (float)wb.PixelHeight;
+                ratio = (float)wb.PixelWidth / wb.PixelHeight;
                 width = Convert.ToInt32(Math.Round(400 * ratio));
                 height = 400;
             }
             else
             {
-                ratio = (float)wb.PixelHeight / (float)wb.PixelWidth;
+                ratio = (float)wb.PixelHeight / wb.PixelWidth;
                 width = 400;
                 height = Convert.ToInt32(Math.Round(400 * ratio));
             }
